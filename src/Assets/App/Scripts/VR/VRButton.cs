@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class VRButton : MonoBehaviour
+{
+    public virtual void Select()
+    {
+
+    }
+}

@@ -1,0 +1,41 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class IngameVR_Restart : VRButton
+{
+    AudioSource audioSource;
+    private bool canPress = true;
+
+    private void Awake()
+    {
+        audioSource = GetComponentInParent<AudioSource>();
+    }
+
+    public override void Select()
+    {
+        if(!canPress)
+        {
+            return;
+        }
+        if (audioSource != null)
+        {
+            audioSource.Play();
+        }
+
+        canPress = false;
+        StartCoroutine(GoToMenu());
+    }
+
+    IEnumerator GoToMenu()
+    {
+
+        OVRScreenFade fade = FindObjectOfType<OVRScreenFade>();
+        fade.fadeColor = Color.black;
+        fade.fadeTime = 0.5f;
+        fade.FadeOut();
+        yield return new WaitForSeconds(0.6f);
+        SceneManager.LoadScene("Scenes/HaulTruck");
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DeviationHeadlight : Deviation
+{
+    public override void DoAction()
+    {
+        FindObjectOfType<Headlights>().IsFine = false;
+    }
+}
