@@ -1,0 +1,10 @@
+/// <summary>
+/// Case transform applied to a localized text
+/// </summary>
+public enum TextTransformType
+{
+    Normal,
+    Uppercase,
+    Lowercase,
+    Capitalize
+}
