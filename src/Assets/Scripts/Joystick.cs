@@ -42,7 +42,8 @@ public class Joystick : MonoBehaviour
         }
 
         GetFingerID();
-        JoystickUpdate();
+        if (fingerId != -1)
+            JoystickUpdate();
     }
 
     /// <summary>

@@ -7,7 +7,8 @@ public class Hatch : Button3D {
     [SerializeField] Vector3 openAngle;
 
     // Update is called once per frame
-    void Update () {
+    protected override void Update () {
+        base.Update();
         UpdateRotation();
 
         if (VRControls.instance.TriggerPrimary <= 0.5f)

@@ -49,7 +49,7 @@ public class TeleportTruck : VRButton
             GameObject player = joystick.gameObject;
             player.transform.position = transformInside.position + Vector3.down;
             player.transform.rotation = transformInside.rotation;
-            joystick.SetMouseLook(transformOutside.rotation.y);
+            joystick.SetMouseLook(transformInside.eulerAngles.y);
         }
 
 
@@ -76,7 +76,7 @@ public class TeleportTruck : VRButton
             GameObject player = joystick.gameObject;
             player.transform.position = transformOutside.position;
             player.transform.rotation = transformOutside.rotation;
-            joystick.SetMouseLook(transformOutside.rotation.y);
+            joystick.SetMouseLook(transformOutside.eulerAngles.y);
         }
 
         JoystickMovement movement = FindObjectOfType<JoystickMovement>();

@@ -15,7 +15,7 @@ public class TabletOption : VRButton
     enum ButtonType { ok, notOk };
 
     AudioSource audioSource;
-    static bool canPress;
+    bool canPress;
 
     private void Awake() {
 
