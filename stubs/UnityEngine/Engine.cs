@@ -108,18 +108,16 @@ namespace UnityEngine
                 pendingAsync = null;
                 LoadScene(name);
             }
+            else if (pendingAsync != null && ++pendingAsync.frames > 7)
+            {
+                // the scene switches a frame after the progress has reached 0.9
+                string name = pendingAsync.sceneName;
+                pendingAsync = null;
+                LoadScene(name);
+            }
             else if (pendingAsync != null)
             {
-                if (pendingAsync.progress >= 0.9f)
-                {
-                    string name = pendingAsync.sceneName;
-                    pendingAsync = null;
-                    LoadScene(name);
-                }
-                else
-                {
-                    pendingAsync.progress = Mathf.Min(0.9f, pendingAsync.progress + 0.15f);
-                }
+                pendingAsync.progress = Mathf.Min(0.9f, pendingAsync.frames * 0.15f);
             }
             ProcessDestroys();
             touches = new List<Touch>();
@@ -360,6 +358,7 @@ namespace UnityEngine
     public class AsyncOperation
     {
         internal string sceneName;
+        internal int frames;
         public float progress { get; internal set; }
     }
 }

@@ -113,7 +113,7 @@ namespace UnityEngine
         {
             float d = degrees % 360;
             if (d < 0) d += 360;
-            return d >= 359.9995f ? 0 : d;
+            return d >= 359.9995f ? 0 : d + 0f;
         }
 
         internal static Quaternion Normalize(Quaternion q)

@@ -1,0 +1,51 @@
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>Drives the game through the example host, as a player would</summary>
+static class Game
+{
+    public static void Start(bool vr = false) => Host.Start(vr);
+    public static void Run(params string[] lines) => Host.Run(lines);
+    public static GameObject Find(string name) => Host.Find(name);
+    public static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
+    public static string Text(string name) => Get<Text>(name).text;
+    public static bool Active(string name) => Host.Find(name).activeInHierarchy;
+
+    /// <summary>A private field of a game object's component</summary>
+    public static T Field<T>(object target, string name)
+    {
+        for (System.Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            if (field != null) return (T)field.GetValue(target);
+        }
+        throw new System.ArgumentException(name);
+    }
+
+    /// <summary>Loads the HaulTruck scene from the main menu</summary>
+    public static void ToTruck(bool vr = false)
+    {
+        Start(vr);
+        if (vr) Run("aim RightHand VRPlayButton", "vr RTouch.PrimaryIndexTrigger 1", "frames 1", "vr RTouch.PrimaryIndexTrigger 0", "frames 2");
+        else Run("click HaulTruckButton", "frames 10");
+    }
+
+    /// <summary>In 2D, after the equipment check</summary>
+    public static void AtTruck()
+    {
+        ToTruck();
+        Run("click ContinueButton", "frames 1");
+    }
+
+    /// <summary>A finger that begins on the screen where the player camera sees the object</summary>
+    public static void Tap(string name)
+    {
+        Camera camera = Get<Camera>("PlayerCamera");
+        Vector3 p = camera.transform.InverseTransformPoint(Find(name).transform.position);
+        float tan = (float)System.Math.Tan(camera.fieldOfView * Mathf.Deg2Rad / 2);
+        float x = (p.x / p.z / (tan * 16 / 9) + 1) * 960, y = (p.y / p.z / tan + 1) * 540;
+        Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Began {0} {1}", x, y), "frames 1");
+    }
+}
