@@ -246,7 +246,7 @@ public static class HaulTruckScene
         List<TabletObject> items = new List<TabletObject>();
         foreach (DeviationType type in Enum.GetValues<DeviationType>())
         {
-            GameObject item = Ui(type.ToString(), contentObject, 0, 400 - 50 * items.Count, 1000, 50);
+            GameObject item = Ui(type + ".Item", contentObject, 0, 400 - 50 * items.Count, 1000, 50);
             TabletOption2D option = item.AddComponent<TabletOption2D>();
             Button ok = Button(type + ".Ok", item, 200, 0, "_ok", option.SetOk);
             Button notOk = Button(type + ".NotOk", item, 400, 0, "_notOk", option.SetNotOk);
@@ -383,7 +383,7 @@ public static class HaulTruckScene
         List<TabletObject> items = new List<TabletObject>();
         foreach (DeviationType type in Enum.GetValues<DeviationType>())
         {
-            GameObject item = Ui(type + "VR", contentObject, 0, 6 - 6 * items.Count, 20, 5);
+            GameObject item = Ui(type + ".ItemVR", contentObject, 0, 6 - 6 * items.Count, 20, 5);
             TabletObject tabletItem = item.AddComponent<TabletObject>();
             TabletOption ok = Sized(VRButton<TabletOption>(type + ".OkVR", item, 4, 0, 0, "_ok", "tablet", tabletObject, "buttonType", 0, "tabletObject", tabletItem));
             TabletOption notOk = Sized(VRButton<TabletOption>(type + ".NotOkVR", item, 8, 0, 0, "_notOk", "tablet", tabletObject, "buttonType", 1, "tabletObject", tabletItem));

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -30,6 +31,15 @@ static class Game
         Start(vr);
         if (vr) Run("aim RightHand VRPlayButton", "vr RTouch.PrimaryIndexTrigger 1", "frames 1", "vr RTouch.PrimaryIndexTrigger 0", "frames 2");
         else Run("click HaulTruckButton", "frames 10");
+    }
+
+    /// <summary>Loads the HaulTruck scene in 2D with GameManager's test flag set: the faults are picked from the test list</summary>
+    public static void ToTruckWith(params string[] faults)
+    {
+        Start();
+        Run("click HaulTruckButton", "frames 8");
+        Build.Set(GameManager.Instance, "test", true, "testList", faults.Select(f => Get<Deviation>(f)).ToList());
+        Run("frames 1");
     }
 
     /// <summary>In 2D, after the equipment check</summary>
