@@ -58,4 +58,29 @@ static class Game
         float x = (p.x / p.z / (tan * 16 / 9) + 1) * 960, y = (p.y / p.z / tan + 1) * 540;
         Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Began {0} {1}", x, y), "frames 1");
     }
+
+    /// <summary>A finger held on the screen for some frames, then lifted</summary>
+    public static void Drag(float x, float y, float toX, float toY, int frames)
+    {
+        Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Began {0} {1}", x, y), "frames 1");
+        for (int i = 0; i < frames; i++) Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Moved {0} {1}", toX, toY), "frames 1");
+        Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Ended {0} {1}", toX, toY), "frames 1");
+    }
+
+    /// <summary>What the game printed while running the lines</summary>
+    public static string Output(params string[] lines)
+    {
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter output = new System.IO.StringWriter();
+        System.Console.SetOut(output);
+        try
+        {
+            Run(lines);
+        }
+        finally
+        {
+            System.Console.SetOut(console);
+        }
+        return output.ToString();
+    }
 }
