@@ -83,4 +83,14 @@ static class Game
         }
         return output.ToString();
     }
+
+    /// <summary>In VR, points a hand at the object and pulls its trigger once</summary>
+    public static void Select(string name, string hand = "RightHand")
+    {
+        string controller = hand == "RightHand" ? "RTouch" : "LTouch";
+        Run($"aim {hand} {name}", $"vr {controller}.PrimaryIndexTrigger 1", "frames 2", $"vr {controller}.PrimaryIndexTrigger 0", "frames 2");
+    }
+
+    public static void Near(Vector3 expected, Vector3 actual, float within = 0.001f) =>
+        Xunit.Assert.True(Vector3.Distance(expected, actual) < within, expected + " is not " + actual);
 }
