@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float DeltaTime = 1f / 60f;
+        internal const float DeltaTime = 1f / 60f;
 
         static List<GameObject> objects = new List<GameObject>();
         static readonly List<Object> toDestroy = new List<Object>();
@@ -26,8 +26,8 @@ namespace UnityEngine
         internal static List<Touch> touches = new List<Touch>();
         internal static string activeScene = "";
 
-        public static int FrameCount { get; private set; }
-        public static double Time => FrameCount * (double)DeltaTime;
+        internal static int FrameCount { get; private set; }
+        internal static double Time => FrameCount * (double)DeltaTime;
         public static bool QuitRequested { get; internal set; }
 
         /// <summary>Registers a scene that the host builds in code, as Unity would load it</summary>
