@@ -24,8 +24,7 @@ public static class HaulTruckScene
         managers.AddComponent<DeviationPicker>();
         managers.AddComponent<DeviationAnswerChecker>();
         GameObject deviations = Go("Deviations");
-        Add<GameManager>(managers, "deviationsParentObject", deviations, "testList", new List<Deviation>(),
-            "button3DOnMaterial", Green, "button3DOffMaterial", new Color(0.4f, 0.4f, 0.4f));
+        Add<GameManager>(managers, "deviationsParentObject", deviations, "button3DOnMaterial", Green, "button3DOffMaterial", new Color(0.4f, 0.4f, 0.4f));
         Go("EventSystem").AddComponent<EventSystem>();
         GameObject vr = Go("VR");
         GameObject flat = Go("2D");
@@ -38,11 +37,11 @@ public static class HaulTruckScene
         GameObject character = Go("Character", null, -10, 0.4f, -4);
         Add<ChangePosition>(Go("CharacterModel", character), "parentTransform", character.transform);
         GameObject helmet = Go("Helmet", character, 0, 1.8f, 0);
-        Add<DeviationShowHideObject>(Go("HelmetCheck", deviations), "deviationSO", checks[DeviationType.Helmet], "deviationObject", helmet);
-        Add<WorkCardObjectTest>(Go("SafetyGlasses", deviations, -10, 1.7f, -3.9f), "deviationSO", checks[DeviationType.SafetyGlasses]);
+        Fault<DeviationShowHideObject>("HelmetCheck", deviations, DeviationType.Helmet, "deviationObject", helmet);
+        Fault<WorkCardObjectTest>("SafetyGlasses", deviations, DeviationType.SafetyGlasses).transform.localPosition = new Vector3(-10, 1.7f, -3.9f);
 
         Camera playerCamera = Build2D(flat, character, truck);
-        GameObject head = BuildVR(vr, managers, truck);
+        GameObject head = BuildVR(vr, managers);
         Hints(playerCamera, head.GetComponent<Camera>());
     }
 
@@ -146,9 +145,9 @@ public static class HaulTruckScene
         Button3D<Hatch>("Hatch", truck, -1.55f, 1.85f, -2, "openAngle", new Vector3(0, 0, -80));
 
         List<GameObject> names = new List<GameObject>();
-        foreach (var (part, key) in new[] { ("Hatch", "_hose"), ("Dashboard", "_gauges"), ("Headlights", "_headlights") })
+        foreach (var (part, key) in new[] { ("Headlights", "_headlights"), ("Mirror", "_mirror"), ("Windshield", "_windshield") })
         {
-            GameObject panel = Go("NamePanel" + part, truck, -1.6f, 2.2f, names.Count);
+            GameObject panel = Go("NamePanel" + part, truck, -1.6f, 3.2f, 4 - names.Count);
             Label(panel.name + "Text", panel, 0, 0, key, TextTransformType.Capitalize);
             panel.SetActive(false);
             names.Add(panel);
@@ -182,6 +181,7 @@ public static class HaulTruckScene
         player.AddComponent<Rigidbody>();
         Add<Crouch>(player, "collider", body, "camera", camera);
         Add<CameraFocus>(Go("CameraFocus", root), "_camera", camera);
+        // after the player and before the inspect view: its Start takes the player camera as Camera.main
         Button3D<ZoomCanvas>("ZoomCanvas", truck, -1.55f, 1.65f, -1);
 
         GameObject ui = ScreenCanvas("UICanvas", root).gameObject;
@@ -301,8 +301,9 @@ public static class HaulTruckScene
         return dialogue;
     }
 
-    static GameObject BuildVR(GameObject root, GameObject controls, GameObject truck)
+    static GameObject BuildVR(GameObject root, GameObject controls)
     {
+        // VRControls sits on the managers' object, active in both modes: the Hatch reads it in 2D too
         GameObject player = MainMenuScene.VRRig(root, controls);
         player.transform.localPosition = new Vector3(-10, 0, -1.5f);
         player.transform.rotation = Quaternion.Euler(0, 180, 0);

@@ -205,10 +205,10 @@ public class TruckTests
         Run("click MenuButton", "frames 60");
         Assert.Equal(0, container.anchoredPosition.y, 1);
         Run("click NamePanelsButton");
-        Assert.True(Active("NamePanelHatch"));
+        Assert.True(Active("NamePanelMirror"));
         Assert.Equal("Piilota nimet", Text("NamePanelsButtonLabel"));
         Run("click NamePanelsButton");
-        Assert.False(Active("NamePanelHatch"));
+        Assert.False(Active("NamePanelMirror"));
         Assert.Equal("Näytä nimet", Text("NamePanelsButtonLabel"));
         Run("click MenuCloseButton", "frames 60");
         Assert.Equal(-920, container.anchoredPosition.y, 1);

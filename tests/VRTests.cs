@@ -256,10 +256,10 @@ public class VRTests
 
         Run("vr Active.Start 1", "frames 1", "vr Active.Start 0", "frames 1");
         Select("NamePanelsVR");
-        Assert.True(Active("NamePanelHatch"));
+        Assert.True(Active("NamePanelMirror"));
         Assert.Equal("Piilota nimet", Text("NamePanelsVRLabel"));
         Select("NamePanelsVR");
-        Assert.False(Active("NamePanelHatch"));
+        Assert.False(Active("NamePanelMirror"));
         Assert.Equal("Näytä nimet", Text("NamePanelsVRLabel"));
         Run("aim RightHand FlipHandsVR", "vr RTouch.PrimaryIndexTrigger 1", "frames 5");
         Assert.True(VRControls.instance.ControllersFlipped);
