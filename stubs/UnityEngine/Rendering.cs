@@ -20,7 +20,6 @@ namespace UnityEngine
 
         public void SetInt(string propertyName, int value) => ints[propertyName] = value;
         public int GetInt(string propertyName) => ints.TryGetValue(propertyName, out int value) ? value : 0;
-        internal IEnumerable<KeyValuePair<string, int>> Ints => ints;
     }
 
     public class Renderer : Component
