@@ -97,6 +97,7 @@ public static class HaulTruckScene
         Image oilLevel = Image("HydraulicOilLevel", truck, -1.5f, 1.2f);
         oilLevel.fillAmount = 0.5f;
         Image thermometerWarm = Image("ThermometerWarm", truck, -1.5f, 1.6f), thermometerCold = Image("ThermometerCold", truck, -1.5f, 1.7f);
+        thermometerWarm.fillAmount = thermometerCold.fillAmount = 0.5f;
         GameObject engine = Go("Engine", truck, 0, 1.5f, 3);
         GameObject mirrorGlass = Go("MirrorGlass", truck, -1.8f, 2.8f, 3.5f);
         GameObject windshield = Go("WindshieldIntact", truck, 0, 3, 3.8f), cracked = Go("WindshieldCracked", truck, 0, 3, 3.8f);
@@ -111,7 +112,7 @@ public static class HaulTruckScene
         Fault<DeviationIndicator>("BrakePressure", deviations, DeviationType.BrakePressure,
             "indicatorRectTransform", Ui("BrakePressureNeedle", dashboard, 0.6f, 0.2f).GetComponent<RectTransform>());
         Fault<DeviationLiquidLevel>("HydraulicOil", deviations, DeviationType.HydraulicOilLevel, "liquidImage", oilLevel);
-        Fault<DeviationPlayAudio>("EngineSound", deviations, DeviationType.EngineSound, "audioSource", engine.AddComponent<AudioSource>());
+        Fault<DeviationPlayAudio>("EngineSound", deviations, DeviationType.EngineSound, "audioSource", Add<AudioSource>(engine, "loop", true));
         Fault<DeviationTemperatureLiquidLevel>("Coolant", deviations, DeviationType.CoolantLevel, "vehicleTemperature", temperature,
             "coldMeter", coldMeter, "warmMeter", warmMeter, "minOptimalValue", 35, "maxOptimalValue", 65, "minWrongValue", 10, "maxWrongValue", 90);
         Fault<DeviationChangeAngle>("Mirror", deviations, DeviationType.Mirror, "angle", 30f, "objectTransform", mirrorGlass.transform);

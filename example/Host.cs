@@ -116,6 +116,8 @@ public static class Host
         if (camera != null) s.Append(FormattableString.Invariant($" fieldOfView={camera.fieldOfView:F1}"));
         OVRScreenFade fade = go.GetComponent<OVRScreenFade>();
         if (fade != null) s.Append(FormattableString.Invariant($" fade={fade.currentAlpha:F2}"));
+        AudioSource audio = go.GetComponent<AudioSource>();
+        if (audio != null) s.Append($" playing={audio.isPlaying}");
         LineRenderer line = go.GetComponent<LineRenderer>();
         if (line != null) s.Append($" line={line.GetPosition(0)}->{line.GetPosition(line.positionCount - 1)}");
         Renderer renderer = go.GetComponent<Renderer>();

@@ -49,22 +49,29 @@ static class Game
         Run("click ContinueButton", "frames 1");
     }
 
-    /// <summary>A finger that begins on the screen where the player camera sees the object</summary>
+    /// <summary>A finger that taps the screen where the player camera sees the object</summary>
     public static void Tap(string name)
+    {
+        Vector2 p = Press(name);
+        Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Ended {0} {1}", p.x, p.y), "frames 1");
+    }
+
+    /// <summary>A finger that begins, and stays, on the screen where the player camera sees the object</summary>
+    public static Vector2 Press(string name)
     {
         Camera camera = Get<Camera>("PlayerCamera");
         Vector3 p = camera.transform.InverseTransformPoint(Find(name).transform.position);
         float tan = (float)System.Math.Tan(camera.fieldOfView * Mathf.Deg2Rad / 2);
         float x = (p.x / p.z / (tan * 16 / 9) + 1) * 960, y = (p.y / p.z / tan + 1) * 540;
         Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Began {0} {1}", x, y), "frames 1");
+        return new Vector2(x, y);
     }
 
-    /// <summary>A finger held on the screen for some frames, then lifted</summary>
+    /// <summary>A finger that begins on the screen, moves once, is held there for some frames, then lifted</summary>
     public static void Drag(float x, float y, float toX, float toY, int frames)
     {
-        Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Began {0} {1}", x, y), "frames 1");
-        for (int i = 0; i < frames; i++) Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Moved {0} {1}", toX, toY), "frames 1");
-        Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Ended {0} {1}", toX, toY), "frames 1");
+        Run(string.Format(CultureInfo.InvariantCulture, "touch 0 Began {0} {1}", x, y), string.Format(CultureInfo.InvariantCulture, "touch 0 Moved {0} {1}", toX, toY),
+            "frames " + (frames + 1), string.Format(CultureInfo.InvariantCulture, "touch 0 Ended {0} {1}", toX, toY), "frames 1");
     }
 
     /// <summary>What the game printed while running the lines</summary>

@@ -26,6 +26,35 @@ public class InspectionTests
         Assert.Equal(30, Find("MirrorGlass").transform.localEulerAngles.z, 3);
     }
 
+    static bool Wrong(string image) => Get<Image>(image).fillAmount is float f && f >= 0.1f && f <= 0.9f && (f <= 0.35f || f >= 0.65f);
+    static bool Normal(string image) => Get<Image>(image).fillAmount is float f && f >= 0.35f && f <= 0.65f;
+
+    [Fact]
+    public void TheTemperatureFaultsShowOnTheLevelsThatTheyBreak()
+    {
+        for (int round = 0; round < 8; round++)
+        {
+            ToTruckWith("Coolant");
+            bool warm = Get<VehicleTemperature>("VehicleTemperature").IsWarm;
+            Assert.True(Wrong(warm ? "WarmMeter" : "ColdMeter"));
+            Assert.True(Normal(warm ? "ColdMeter" : "WarmMeter"));
+            Assert.True(Normal("ThermometerWarm") && Normal("ThermometerCold"));
+        }
+        ToTruckWith("OutsideThermometer");
+        string[] thermometer = { "ThermometerWarm", "ThermometerCold" };
+        Assert.Equal(1, thermometer.Count(Wrong));
+        Assert.Equal(1, thermometer.Count(Normal));
+    }
+
+    [Fact]
+    public void TheEngineSoundLoopsAndTheBuzzerSoundsUnlessBroken()
+    {
+        ToTruckWith("EngineSound");
+        Run("click ContinueButton", "frames 120");
+        Assert.Contains("playing=True", Output("show Engine"));
+        Assert.Contains("playing=True", Output("show ReversingBuzzer"));
+    }
+
     [Fact]
     public void EachPickedFaultShowsItself()
     {
@@ -41,7 +70,6 @@ public class InspectionTests
         }
         Assert.True(Get<AudioSource>("Engine").isPlaying);
         Run("frames 100");
-        bool Wrong(string image) => Get<Image>(image).fillAmount is float f && f >= 0.1f && f <= 0.9f && (f <= 0.35f || f >= 0.65f);
         Assert.InRange(Field<float>(Get<DeviationFuelLevel>("FuelGauge"), "angleOn"), -90, -75);
         Assert.InRange(Field<float>(Get<DeviationDashboard>("Gauges"), "angleOn"), -10, 10);
         Assert.InRange(Find("BrakePressureNeedle").transform.localEulerAngles.z, 280, 310);

@@ -28,14 +28,18 @@ public class TruckTests
         Drag(1620, 300, 1620, 400, 120);
         Assert.Equal(270, PlayerCamera.localEulerAngles.x, 1);
 
-        Run("click TabletButton", "frames 1");
+        Run("touch 1 Began 1620 300", "frames 1", "click TabletButton", "frames 1");
         Vector3 before = Player.position;
         float heading = Player.eulerAngles.y;
         Drag(300, 300, 300, 400, 10);
         Drag(1620, 300, 1720, 300, 10);
         Assert.Equal(before, Player.position);
         Assert.Equal(heading, Player.eulerAngles.y);
-        Run("click TabletCloseButton", "click MenuButton", "touch 0 Began 300 300", "frames 1");
+        Assert.DoesNotContain("Exception", Output("touch 1 Ended 1620 300", "frames 2", "click TabletCloseButton", "frames 1"));
+        Drag(300, 300, 300, 400, 10);
+        Assert.NotEqual(before, Player.position);
+        Assert.Equal(heading, Player.eulerAngles.y);
+        Run("click MenuButton", "touch 0 Began 300 300", "frames 1");
         Assert.Equal(-1, Get<Joystick>("MoveJoystick").fingerId);
         Run("touch 0 Ended 300 300", "click MenuCloseButton", "frames 1");
 
@@ -227,7 +231,7 @@ public class TruckTests
     public void TheZoomCanvasTurnsTheCameraToIt()
     {
         AtTruck();
-        Tap("ZoomCanvas");
+        Press("ZoomCanvas");
         Camera camera = Get<Camera>("PlayerCamera");
         Assert.Equal(40, camera.fieldOfView);
         Vector3 toCanvas = (Find("ZoomCanvas").transform.position - camera.transform.position).normalized;

@@ -20,6 +20,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static List<Touch> nextTouches = new List<Touch>();
+        static List<Touch> heldTouches = new List<Touch>();
         static bool loading;
         static string pendingScene;
         internal static AsyncOperation pendingAsync;
@@ -33,7 +34,7 @@ namespace UnityEngine
         /// <summary>Registers a scene that the host builds in code, as Unity would load it</summary>
         public static void RegisterScene(string name, Action build) => scenes[SceneName(name)] = build;
 
-        /// <summary>A finger on the screen for the next frame</summary>
+        /// <summary>A finger's next state, one a frame; it stays down until its Ended or Canceled</summary>
         public static void AddTouch(Touch touch) => nextTouches.Add(touch);
 
         /// <summary>Destroys every object and clears the engine's state</summary>
@@ -45,6 +46,7 @@ namespace UnityEngine
             coroutines.Clear();
             scenes.Clear();
             nextTouches.Clear();
+            heldTouches.Clear();
             touches.Clear();
             pendingScene = null;
             pendingAsync = null;
@@ -82,8 +84,12 @@ namespace UnityEngine
         public static void Frame()
         {
             FrameCount++;
-            touches = nextTouches;
-            nextTouches = new List<Touch>();
+            // a finger held down with no new state is Stationary, with no delta, at its last position
+            List<Touch> states = nextTouches.GroupBy(t => t.fingerId).Select(g => g.First()).ToList();
+            nextTouches = nextTouches.GroupBy(t => t.fingerId).SelectMany(g => g.Skip(1)).ToList();
+            touches = heldTouches.Where(h => !states.Any(t => t.fingerId == h.fingerId)).Concat(states).OrderBy(t => t.fingerId).ToList();
+            heldTouches = touches.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
+                .Select(t => new Touch { fingerId = t.fingerId, position = t.position, phase = TouchPhase.Stationary }).ToList();
 
             foreach (MonoBehaviour b in Behaviours(false))
             {

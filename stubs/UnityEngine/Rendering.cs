@@ -66,7 +66,9 @@ namespace UnityEngine
         const double ClipLength = 1;
         double startTime = double.NegativeInfinity;
 
+        public bool loop;
+
         public void Play() => startTime = Engine.Time;
-        public bool isPlaying => Engine.Time - startTime < ClipLength;
+        public bool isPlaying => loop ? startTime > double.NegativeInfinity : Engine.Time - startTime < ClipLength;
     }
 }

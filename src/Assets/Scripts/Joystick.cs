@@ -51,7 +51,7 @@ public class Joystick : MonoBehaviour
     /// </summary>
     private void GetFingerID()
     {
-        if (!canMove) return;
+        if (!canMove) { fingerId = -1; return; }
 
         for (int i = 0; i < Input.touchCount; i++)
         {

@@ -21,7 +21,7 @@ public class LiquidTempDeviation : Deviation {
     [SerializeField] Image liquidLevelCold;
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         valueWarm = Random.Range(minOptimalValue, maxOptimalValue);
         valueCold = Random.Range(minOptimalValue, maxOptimalValue);

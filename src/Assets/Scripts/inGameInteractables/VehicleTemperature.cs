@@ -18,7 +18,7 @@ public class VehicleTemperature : MonoBehaviour
     }
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         lightSystem = FindObjectOfType<LightSystem>();
         isWarm = Random.Range(0, 2) == 0 ? true : false;
