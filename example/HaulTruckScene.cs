@@ -321,7 +321,9 @@ public static class HaulTruckScene
         player.AddComponent<SnapTurn>();
 
         GameObject colliders = Named("TruckColliders");
-        VRButton<TeleportTruck>("TeleportInsideVR", root, -1.6f, 1.5f, 2, "_teleportInside", "transformInside", Named("DriverSeat").transform,
+        // the rig stands on its target: the cab floor, where the 2D player stands inside
+        Transform cabFloor = Go("CabFloorVR", root, -0.8f, 1.5f, 2).transform;
+        VRButton<TeleportTruck>("TeleportInsideVR", root, -1.6f, 1.5f, 2, "_teleportInside", "transformInside", cabFloor,
             "transformOutside", Named("DoorOutside").transform, "type", TeleportTruck.buttonType.inside, "lockMovement", true, "colliders", colliders);
         VRButton<TeleportTruck>("TeleportOutsideVR", root, -1.2f, 2.8f, 2.5f, "_teleportOutside", "transformInside", Named("DriverSeat").transform,
             "transformOutside", Named("DoorOutside").transform, "type", TeleportTruck.buttonType.outside, "colliders", colliders);
@@ -424,6 +426,7 @@ public static class HaulTruckScene
         foreach (var (name, key, z) in new[] { ("Tablet", "_hintTablet", -0.5f), ("Movement", "_hintMovement", 0.5f) })
         {
             GameObject button = Go("Hint" + name + "Button", hints, -1.6f, 1.6f, z);
+            button.transform.rotation = Quaternion.Euler(0, 90, 0); // facing the player at the truck start, as the panel will
             button.layer = UILayer;
             Add<BoxCollider>(button, "size", new Vector3(0.1f, 0.1f, 0.1f));
             GameObject canvasObject = Ui("HintPanel" + name, hints, 0, 0, 400, 300);

@@ -80,15 +80,17 @@ public static class MainMenuScene
         VRButton<MainMenuExitGame>("VRExitButton", menu, 0, -0.3f, 0, "_exit");
     }
 
-    /// <summary>The VR player: head, hands with their laser pointers and the controls that read them</summary>
+    /// <summary>The VR player: head, hands, the laser pointers and the controls that read them</summary>
     public static GameObject VRRig(GameObject root, GameObject controls = null)
     {
         GameObject player = Go("PlayerVR", root);
         Camera("Head", player, 0, 1.7f, 0);
         GameObject left = Go("LeftHand", player, -0.2f, 1.2f, 0.3f);
         GameObject right = Go("RightHand", player, 0.2f, 1.2f, 0.3f);
-        Add<TabletPointer>(right, "lineRenderer", right.AddComponent<LineRenderer>(), "layerMask", (LayerMask)(1 << UILayer));
-        Add<TabletPointerSecondary>(left, "lineRenderer", left.AddComponent<LineRenderer>(), "layerMask", (LayerMask)(1 << UILayer));
+        // the pointers cast from the primary and secondary hands that VRControls gives, so they are not on the hands that TabletVR hides
+        GameObject primary = Go("PrimaryPointer", player), secondary = Go("SecondaryPointer", player);
+        Add<TabletPointer>(primary, "lineRenderer", primary.AddComponent<LineRenderer>(), "layerMask", (LayerMask)(1 << UILayer));
+        Add<TabletPointerSecondary>(secondary, "lineRenderer", secondary.AddComponent<LineRenderer>(), "layerMask", (LayerMask)(1 << UILayer));
         Add<VRControls>(controls ?? Go("VRControls", root), "controllerL", left, "controllerR", right);
         return player;
     }

@@ -50,7 +50,7 @@ public class VRTests
     public void ThePointerSelectsOncePerTriggerPull()
     {
         Start(true);
-        LineRenderer line = Get<LineRenderer>("RightHand");
+        LineRenderer line = Get<LineRenderer>("PrimaryPointer");
         Run("aim RightHand VRLanguageButton", "frames 2");
         Assert.Equal(Find("RightHand").transform.position, line.GetPosition(0));
         Assert.Equal(0, Vector3.Distance(Find("VRLanguageButton").transform.position + new Vector3(0, 0, -0.01f), line.GetPosition(1)), 2);
@@ -192,8 +192,9 @@ public class VRTests
         Run("vr Active.Start 1", "frames 1", "vr Active.Start 0", "frames 1");
         Select("ChangeMovementVR");
         Assert.True(Get<Locomotion>("PlayerVR").UsingAlternativeMovement);
-        Run("vr LTouch.PrimaryThumbstick 0 1", "vr RTouch.PrimaryThumbstick 0 1", "frames 60", "vr LTouch.PrimaryThumbstick 0 0", "frames 2");
-        Assert.InRange(PlayerVR.position.x, -6.1f, -5.9f);
+        Run("pose Head -7 1.7 0 45 90 0", "vr LTouch.PrimaryThumbstick 0 1", "vr RTouch.PrimaryThumbstick 0 1", "frames 60", "vr LTouch.PrimaryThumbstick 0 0", "frames 2");
+        Assert.InRange(PlayerVR.position.x, -6.05f, -5.95f);
+        Assert.Equal(0, PlayerVR.position.z, 2);
         Assert.False(Active("TeleportLine"));
         Select("ChangeMovementVR");
         Assert.False(Get<Locomotion>("PlayerVR").UsingAlternativeMovement);
@@ -219,7 +220,7 @@ public class VRTests
         AtTruckVR();
         Select("TeleportInsideVR");
         Run("frames 40");
-        Near(Find("DriverSeat").transform.position, PlayerVR.position);
+        Near(new Vector3(-0.8f, 1.5f, 2), PlayerVR.position);
         Assert.True(Get<Locomotion>("PlayerVR").IsLocked);
         Assert.True(Get<Rigidbody>("PlayerVR").isKinematic);
         Assert.False(Active("TruckColliders"));
@@ -263,7 +264,10 @@ public class VRTests
         Assert.Equal("Näytä nimet", Text("NamePanelsVRLabel"));
         Run("aim RightHand FlipHandsVR", "vr RTouch.PrimaryIndexTrigger 1", "frames 5");
         Assert.True(VRControls.instance.ControllersFlipped);
-        Run("vr RTouch.PrimaryIndexTrigger 0", "frames 2");
+        Run("vr RTouch.PrimaryIndexTrigger 0", "pose RightHand -7 1.2 0.5 0 90 0", "vr RTouch.PrimaryHandTrigger 1", "frames 2", "pose LeftHand -7.2 1.4 0.5 0 90 0");
+        Select("Headlights.OkVR", "LeftHand");
+        Assert.True(Get<TabletObject>("Headlights.ItemVR").IsOk);
+        Run("vr RTouch.PrimaryHandTrigger 0", "frames 2");
         Select("FlipHandsVR", "LeftHand");
         Assert.False(VRControls.instance.ControllersFlipped);
 
@@ -304,7 +308,7 @@ public class VRTests
     [Fact]
     public void AHintButtonShowsItsPanelAloneAndItScrolls()
     {
-        ToTruck(true);
+        AtTruckVR();
         Select("HintTabletButton");
         Assert.True(Active("HintPanelTabletContent"));
         Select("HintMovementButton");

@@ -116,7 +116,7 @@ namespace UnityEngine
             return d >= 359.9995f ? 0 : d + 0f;
         }
 
-        internal static Quaternion Normalize(Quaternion q)
+        public static Quaternion Normalize(Quaternion q)
         {
             float m = MathF.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
             return m < 1e-6f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);

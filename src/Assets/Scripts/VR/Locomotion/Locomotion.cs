@@ -167,6 +167,7 @@ public class Locomotion : MonoBehaviour
 		// Get VR camera rotation around the vertical axis
 		Quaternion temp = vrCamera.transform.rotation;
 		temp.x = temp.z = 0f;
+		temp = Quaternion.Normalize(temp);
 
 		// Build movement vector based on current vr camera rotation
 		Vector3 movePosition = temp * Vector3.forward * input.y + temp * Vector3.right * input.x;
