@@ -85,8 +85,9 @@ namespace UnityEngine
         {
             FrameCount++;
             // a finger held down with no new state is Stationary, with no delta, at its last position
-            List<Touch> states = nextTouches.GroupBy(t => t.fingerId).Select(g => g.First()).ToList();
-            nextTouches = nextTouches.GroupBy(t => t.fingerId).SelectMany(g => g.Skip(1)).ToList();
+            List<IGrouping<int, Touch>> fingers = nextTouches.GroupBy(t => t.fingerId).ToList();
+            List<Touch> states = fingers.Select(g => g.First()).ToList();
+            nextTouches = fingers.SelectMany(g => g.Skip(1)).ToList();
             touches = heldTouches.Where(h => !states.Any(t => t.fingerId == h.fingerId)).Concat(states).OrderBy(t => t.fingerId).ToList();
             heldTouches = touches.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
                 .Select(t => new Touch { fingerId = t.fingerId, position = t.position, phase = TouchPhase.Stationary }).ToList();
