@@ -11,10 +11,10 @@ public class InspectionTests
     static List<Deviation> Picked() => Field<List<Deviation>>(GameManager.Instance, "pickedWorkCardItems");
 
     [Fact]
-    public void SomeButNotAllFaultsArePickedAtStart()
+    public void BetweenOneAndAllFaultsArePickedAtStart()
     {
         ToTruck();
-        Assert.InRange(Picked().Count, 1, System.Enum.GetValues<DeviationType>().Length - 1);
+        Assert.InRange(Picked().Count, 1, Deviations().Length);
         Assert.All(Picked(), d => Assert.True(d.Picked));
     }
 
@@ -75,7 +75,7 @@ public class InspectionTests
         Assert.InRange(Find("BrakePressureNeedle").transform.localEulerAngles.z, 280, 310);
         Assert.True(Wrong("HydraulicOilLevel"));
         Assert.True(Wrong("ColdMeter") || Wrong("WarmMeter"));
-        Assert.True(Wrong("ThermometerCold"));
+        Assert.True(Wrong(Get<VehicleTemperature>("VehicleTemperature").IsWarm ? "ThermometerWarm" : "ThermometerCold"));
         Assert.False(Get<DeviationInvisible>("Blinkers").isOk);
         Assert.False(Get<Headlights>("Headlights").IsFine);
         Assert.False(Get<AudioSource>("ReversingBuzzer").isPlaying);

@@ -49,6 +49,15 @@ public class TruckTests
         Drag(1620, 300, 1720, 300, 10);
         Assert.Equal(before, Player.position);
         Assert.InRange(Player.eulerAngles.y, 15, 25);
+
+        // each stick follows its own finger, whatever the finger's place in the list; a fall keeps its speed
+        Run("click TeleportOutButton", "frames 1");
+        Rigidbody body = Get<Rigidbody>("Player");
+        body.velocity = Vector3.down;
+        heading = Player.eulerAngles.y;
+        Run("touch 1 Began 1620 300", "touch 2 Began 300 300", "frames 1", "touch 1 Moved 1720 300", "touch 2 Moved 300 400", "frames 10");
+        Assert.InRange(Player.eulerAngles.y - heading, 15, 25);
+        Assert.Equal(-1, body.velocity.y, 3);
     }
 
     [Fact]

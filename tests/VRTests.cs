@@ -254,6 +254,10 @@ public class VRTests
         Near(new Vector3(0, head.eulerAngles.y, 0), menu.eulerAngles, 0.01f);
         Select("MenuCloseVR");
         Assert.False(Active("IngameMenuContainerVR"));
+        Run("pose Head -7 1.7 0 30 200 0", "vr Active.Start 1", "frames 1", "vr Active.Start 0", "frames 1");
+        Near(new Vector3(0, 200, 0), menu.eulerAngles, 0.01f);
+        Select("MenuCloseVR");
+        Run("pose Head -7 1.7 0 0 90 0");
 
         Run("vr Active.Start 1", "frames 1", "vr Active.Start 0", "frames 1");
         Select("NamePanelsVR");

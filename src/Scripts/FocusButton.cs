@@ -20,7 +20,7 @@ public class FocusButton : Button3D
             if (playerCamera == null)
             {
                 obj.SetActive(false);
-                return;
+                continue;
             }
 
             if (Vector3.Distance(playerCamera.transform.position, transform.position) <= 2f && !cameraFocus.IsFocused)

@@ -28,7 +28,7 @@ public class Crouch : MonoBehaviour
 
         if (isInside)
         {
-            collider.height = crouchHeight;
+            collider.height = insideHeight;
             collider.center = Vector3.up * insideHeight / 2f;
 
             camera.transform.localPosition = Vector3.Lerp(camera.transform.localPosition, Vector3.up * insideHeight, 0.25f);

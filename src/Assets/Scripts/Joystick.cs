@@ -93,7 +93,9 @@ public class Joystick : MonoBehaviour
     /// </summary>
     private void JoystickUpdate()
     {
-        Touch touch = Input.GetTouch(fingerId >= Input.touchCount && fingerId != 0 ? Input.touchCount - 1 : fingerId);
+        Touch touch = default;
+        for (int i = 0; i < Input.touchCount; i++)
+            if (Input.GetTouch(i).fingerId == fingerId) touch = Input.GetTouch(i);
 
         Vector2 touchPos;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(container, touch.position, null, out touchPos);

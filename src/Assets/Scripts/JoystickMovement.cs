@@ -68,7 +68,7 @@ public class JoystickMovement : MonoBehaviour
     {
         Vector3 vel = (joystickMove.JoystickInput.x * transform.right + joystickMove.JoystickInput.y * transform.forward) * speed;
         vel.y = rb.velocity.y;
-        rb.velocity = vel * 2;
+        rb.velocity = new Vector3(vel.x * 2, vel.y, vel.z * 2);
     }
 
     /// <summary>

@@ -55,7 +55,7 @@ public class DeviationPicker : MonoBehaviour
             {
 
                 //Defects amount between 1 and list items amount (eg. car wheels 4 items)
-                maxPickedObjects = Random.Range(1, deviationItems.Count);
+                maxPickedObjects = Random.Range(1, deviationItems.Count + 1);
 
                 while (pickedDeviationsList.Count < maxPickedObjects && deviationList.Count > 0)
                 {

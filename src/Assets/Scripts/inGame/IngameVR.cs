@@ -47,7 +47,7 @@ public class IngameVR : MonoBehaviour
     {
         Vector3 newMenuFwd = hmd.transform.forward;
         newMenuFwd.y = 0;
-        Quaternion newMenuRot = Quaternion.LookRotation(transform.position - hmd.transform.position, Vector3.up);
+        Quaternion newMenuRot = Quaternion.LookRotation(newMenuFwd, Vector3.up);
         newMenuRot.x = newMenuRot.z = 0;
 
         Vector3 desiredPosition = hmd.transform.position + (newMenuFwd.normalized * 2);

@@ -46,6 +46,7 @@ public class LiquidTempDeviation : Deviation {
     /// </summary>
     public override void DoAction()
     {
+        isVehicleWarm = FindObjectOfType<VehicleTemperature>().IsWarm;
         if (isVehicleWarm)
         {
             valueWarm = GetRandomValue();

@@ -69,6 +69,8 @@ public class VisionBlock : MonoBehaviour
 
     void Update()
     {
+        // Colliders destroyed or disabled inside the trigger send no exit
+        if (colliders.RemoveAll(c => c == null || !c.enabled || !c.gameObject.activeInHierarchy) > 0) targetAlpha = 0;
     
         if (colliders.Count > 0) {
             // Get the colser distance from all colliders

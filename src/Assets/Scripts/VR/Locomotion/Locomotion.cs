@@ -149,7 +149,6 @@ public class Locomotion : MonoBehaviour
 			else
 			{
 				_teleporting = false;
-				_canTeleport = true;
 			}
 
 			UpdateTeleportVisuals(false);
