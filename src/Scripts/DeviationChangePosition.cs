@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class DeviationChangePosition : Deviation
 {
-    private float value = 0.55f;
+    private float distance = 0.55f;
 
     public override void DoAction()
     {
-        Vector3 center = gameObject.transform.localPosition.normalized;
-        gameObject.transform.localPosition = center * value;
+        Vector3 direction = gameObject.transform.localPosition.normalized;
+        gameObject.transform.localPosition = direction * distance;
     }
 }

@@ -26,8 +26,8 @@ public class DeviationLiquidLevel : Deviation
 
     public override void DoAction()
     {
-        float correctValue = GetRandomValue();
-        liquidImage.fillAmount = correctValue / 100;
+        float wrongValue = GetRandomValue();
+        liquidImage.fillAmount = wrongValue / 100;
     }
 
 }

@@ -65,7 +65,7 @@ public class DeviationPicker : MonoBehaviour
         }
         catch (System.Exception e)
         {
-            Debug.LogError("GetWorkCardObjects: " + e.Message);
+            Debug.LogError("GetDeviationObjects: " + e.Message);
         }
 
         return pickedDeviationsList;

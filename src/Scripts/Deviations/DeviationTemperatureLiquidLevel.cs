@@ -29,14 +29,14 @@ public class DeviationTemperatureLiquidLevel : Deviation
 
     public override void DoAction()
     {
-        float correctValue = GetRandomValue();
+        float wrongValue = GetRandomValue();
         if (vehicleTemperature != null && vehicleTemperature.IsWarm)
         {
-            warmMeter.fillAmount = correctValue/100;
+            warmMeter.fillAmount = wrongValue/100;
         }
         else
         {
-            coldMeter.fillAmount = correctValue/100;
+            coldMeter.fillAmount = wrongValue/100;
         }
     }
 

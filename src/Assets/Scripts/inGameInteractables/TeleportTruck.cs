@@ -9,7 +9,7 @@ public class TeleportTruck : VRButton
     [SerializeField] Transform transformOutside;
 
     [SerializeField] buttonType type;
-    JoystickMovement joystick;
+    JoystickMovement playerMovement;
 
     [SerializeField] bool lockMovement;
     [SerializeField] GameObject colliders;
@@ -21,7 +21,7 @@ public class TeleportTruck : VRButton
     // Use this for initialization
     void Start()
     {
-        joystick = FindObjectOfType<JoystickMovement>();
+        playerMovement = FindObjectOfType<JoystickMovement>();
     }
 
     /// <summary>
@@ -44,12 +44,12 @@ public class TeleportTruck : VRButton
     /// </summary>
     public void TeleportInside()
     {
-        if (joystick != null)
+        if (playerMovement != null)
         {
-            GameObject player = joystick.gameObject;
+            GameObject player = playerMovement.gameObject;
             player.transform.position = transformInside.position + Vector3.down;
             player.transform.rotation = transformInside.rotation;
-            joystick.SetMouseLook(transformInside.eulerAngles.y);
+            playerMovement.SetMouseLook(transformInside.eulerAngles.y);
         }
 
 
@@ -71,12 +71,12 @@ public class TeleportTruck : VRButton
     /// </summary>
     public void TeleportOutside()
     {
-        if (joystick != null)
+        if (playerMovement != null)
         {
-            GameObject player = joystick.gameObject;
+            GameObject player = playerMovement.gameObject;
             player.transform.position = transformOutside.position;
             player.transform.rotation = transformOutside.rotation;
-            joystick.SetMouseLook(transformOutside.eulerAngles.y);
+            playerMovement.SetMouseLook(transformOutside.eulerAngles.y);
         }
 
         JoystickMovement movement = FindObjectOfType<JoystickMovement>();

@@ -164,16 +164,16 @@ public class Locomotion : MonoBehaviour
 		input = VRControls.instance.StickSecondary;
 
 		// Get VR camera rotation around the vertical axis
-		Quaternion temp = vrCamera.transform.rotation;
-		temp.x = temp.z = 0f;
-		temp = Quaternion.Normalize(temp);
+		Quaternion heading = vrCamera.transform.rotation;
+		heading.x = heading.z = 0f;
+		heading = Quaternion.Normalize(heading);
 
 		// Build movement vector based on current vr camera rotation
-		Vector3 movePosition = temp * Vector3.forward * input.y + temp * Vector3.right * input.x;
-		movePosition.y = rb.velocity.y;
+		Vector3 velocity = heading * Vector3.forward * input.y + heading * Vector3.right * input.x;
+		velocity.y = rb.velocity.y;
 
 		// Add movement vector into rigidbody
-		rb.velocity = movePosition;
+		rb.velocity = velocity;
 	}
 
 
