@@ -92,8 +92,7 @@ public class InspectPlayer2d : MonoBehaviour
 
     private void RotatePlayer()
     {
-        Quaternion player = Quaternion.Euler(0f, rotY, 0f);
-        character.transform.rotation = player;
+        character.transform.rotation = Quaternion.Euler(0f, rotY, 0f);
     }
 
     public void SetGameObjectsActived(bool value)

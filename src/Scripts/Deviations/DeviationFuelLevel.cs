@@ -29,9 +29,7 @@ public class DeviationFuelLevel : Deviation
             end = Quaternion.Euler(0, 0, angleOff);
         }
 
-        Quaternion start = Quaternion.Lerp(deviationObject.transform.localRotation, end, 0.01f);
-
-        deviationObject.transform.localRotation = start;
+        deviationObject.transform.localRotation = Quaternion.Lerp(deviationObject.transform.localRotation, end, 0.01f);
     }
 
     public override void DoAction()

@@ -28,7 +28,6 @@ public class VehicleTemperature : MonoBehaviour
     void Update()
     {
         Quaternion desiredRotation = lightSystem.PowerOn ? isWarm ? Quaternion.Euler(warmRot) : Quaternion.Euler(defaultRot) : Quaternion.Euler(defaultRot);
-        Quaternion graduallyRotation = Quaternion.Lerp(tempPointer.transform.localRotation, desiredRotation, 0.01f);
-        tempPointer.transform.localRotation = graduallyRotation;
+        tempPointer.transform.localRotation = Quaternion.Lerp(tempPointer.transform.localRotation, desiredRotation, 0.01f);
     }
 }
